@@ -1,4 +1,3 @@
-using DevExpress.Utils.Svg;
 using System;
 using System.Text;
 using System.Windows.Forms;
@@ -9,7 +8,6 @@ using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.License;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Project;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.Client.Entity.ProjectDetail

@@ -220,7 +220,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             _newFormArgs = (NewFormArgs)e;
             _oldProject = new ProjectLong
             {
-                Project = new Project
+                Project = new ServerCluster.Entity.Project
                 {
                     OwnerId = Global.Global.LoginUserId,
                     Status = Guid.Empty,
@@ -562,7 +562,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
 
         private void RefreshTitle()
         {
-            var project = new Project();
+            var project = new ServerCluster.Entity.Project();
             projectDetailsCtrl.GetProject(ref project);
             var projectName = project.Name;
             if (string.IsNullOrEmpty(projectName))
