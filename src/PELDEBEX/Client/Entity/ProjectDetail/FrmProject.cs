@@ -245,7 +245,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
 
             if (_newFormArgs.RelationType == EntityRelationType.Link)
             {
-                _oldProject.BusinessEntities = new[] {new Object.Entity(
+                _oldProject.BusinessEntities = new List<Object.Entity> {new Object.Entity(
                     _newFormArgs.ParentEntity.EntityType,
                     _newFormArgs.ParentEntity.Id)};
             }
