@@ -22,6 +22,7 @@ namespace PELDEBEX.Client.Entity.CategoryList
 
         public FrmCategoryList(LoadOptionsArgs options)
         {
+            ClientSize = new Size(340, 309);
             var selected = options.MultiSelect?.SelectedItems ?? new List<IEntityItem>();
             lstCategories = new CheckedListBox
             {
@@ -41,7 +42,6 @@ namespace PELDEBEX.Client.Entity.CategoryList
             Controls.Add(btnCancel);
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            ClientSize = new Size(340, 309);
             MinimizeBox = false;
             Text = LanguageService.GetString("Categories");
             RegisterHandlers();

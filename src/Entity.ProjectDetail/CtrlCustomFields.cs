@@ -74,8 +74,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
                     Name = name,
                     Text = value ?? string.Empty,
                     Location = new Point(150, 21 + i * 30),
-                    Size = new Size(300, 20),
-                    Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right
+                    Size = new Size(300, 20)
                 };
                 editor.Properties.ReadOnly = !_isEnabled;
                 editor.TextChanged += (sender, e) =>
