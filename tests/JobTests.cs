@@ -160,18 +160,21 @@ namespace PELDEBEX.Tests
         {
             using (var form = App.Load(App.WebsiteRelaunch))
             {
-                Assert.Equal(new[] { "Notes", "Attachments", "Checklist" },
-                    App.Sharing<FlowLayoutPanel>(form, "flwItemPanel").Controls.Cast<Control>().Select(c => c.Name));
+                var panels = App.Sharing<FlowLayoutPanel>(form, "flwItemPanel");
+                Assert.Equal(new[] { "Notes", "Attachments", "Checklist" }, panels.Controls.Cast<Control>().Select(c => c.Name));
+                Assert.All(panels.Controls.Cast<Control>(), c => Assert.True(App.Sharing<Label>(form, "lblItemtPanel").Bottom
+                    <= App.Sharing<GroupControl>(form, "m_grpItemPanel").Top + panels.Top + c.Top, c.Name + " lies under the label"));
                 App.Sharing<CheckEdit>(form, "chkEditAdmin").Checked = false;
                 App.Sharing<CheckEdit>(form, "chkEditPercentCompleted").Checked = false;
-                App.Sharing<FlowLayoutPanel>(form, "flwItemPanel").Controls.OfType<CheckEdit>().Single(c => c.Name == "Checklist").Checked = true;
+                panels.Controls.OfType<CheckEdit>().Single(c => c.Name == "Checklist").Checked = true;
+                panels.Controls.OfType<CheckEdit>().Single(c => c.Name == "Notes").Checked = false;
                 App.Click(form, "btnApply");
             }
             var project = App.Server.ProjectDB.Read(App.WebsiteRelaunch).Project;
             Assert.False(project.AllowEditAll);
             Assert.False(project.AllowEditPercentComplete);
             Assert.True(project.AllowEditStatus);
-            Assert.Equal(ItemPanel.Notes | ItemPanel.Attachments | ItemPanel.Checklist, project.AllowItemPanels);
+            Assert.Equal(ItemPanel.Attachments | ItemPanel.Checklist, project.AllowItemPanels);
         });
 
         [Fact]

@@ -85,7 +85,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             // CtrlSharing
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Controls.Add(this.lblItemtPanel);
             this.Controls.Add(this.lblSelectlblDelegate);
             this.Controls.Add(this.m_grpItemPanel);
