@@ -126,17 +126,20 @@ namespace PELDEBEX.Tests
         [Fact]
         public void J06_TicketIdDialogPutsTheBuiltIdIntoTheField() => App.Run(() =>
         {
+            var textEdits = 0;
             using (var form = App.Start())
             using (new Dialogs(dialog =>
             {
                 var ticket = App.Get<CtrlTicketId>(dialog, "ticketIdCtrl");
                 App.Get<RadioButton>(ticket, "rdoManual").Checked = true;
+                ticket.Modified += (sender, e) => textEdits++;
                 App.Get<TextEdit>(ticket, "txtSingleID").Text = "ABC";
                 return DialogResult.OK;
             }))
             {
                 App.Click(App.Get<CtrlProjectDetails>(form, "projectDetailsCtrl"), "btnGetNextId");
                 Assert.Equal("M-ABC-", App.Detail<TextEdit>(form, "textEditTicketId").Text);
+                Assert.Equal(1, textEdits);
             }
         });
 

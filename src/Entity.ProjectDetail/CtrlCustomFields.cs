@@ -62,7 +62,8 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
         {
             SuspendLayout();
             _editors.Clear();
-            Controls.Clear();
+            while (Controls.Count > 0)
+                Controls[0].Dispose();
             var metas = _data.Metadatas.Where(m => _data.MetaType != null && m.MetaTypeId == _data.MetaType.Id).ToList();
             for (var i = 0; i < metas.Count; i++)
             {

@@ -65,6 +65,8 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             rdoNone.CheckedChanged += OnCheckedChanged;
             rdoManual.CheckedChanged += OnCheckedChanged;
             rdoCodes.CheckedChanged += OnCheckedChanged;
+            txtSingleID.EditValueChanged += OnCheckedChanged;
+            cmbCodes.EditValueChanged += OnCheckedChanged;
 
             txtSingleID.GotFocus += OnManualGotFocus;
             cmbCodes.GotFocus += OnCodesGotFocus;
@@ -297,6 +299,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
         /// </summary>
         private void BindingDataCode()
         {
+            int selectedIndex = cmbCodes.SelectedIndex;
             cmbCodes.Properties.Items.Clear();
 
             cmbCodes.Properties.Items.Add(LanguageService.GetString("Entity.ProjectDetail.CtrlTicketId.Combox.Code.Apple"));
@@ -304,7 +307,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             cmbCodes.Properties.Items.Add(LanguageService.GetString("Entity.ProjectDetail.CtrlTicketId.Combox.Code.Cherry"));
             cmbCodes.Properties.Items.Add(LanguageService.GetString("Entity.ProjectDetail.CtrlTicketId.Combox.Code.Date"));
 
-            cmbCodes.SelectedIndex = 0;
+            cmbCodes.SelectedIndex = Math.Max(selectedIndex, 0);
         }
         #endregion
     }

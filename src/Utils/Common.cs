@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Threading;
 using Microsoft.Extensions.Logging;
 
@@ -37,12 +38,12 @@ namespace PELDEBEX.Utils.Common
 
     public static class CtrlPanelInfoConstants
     {
-        public const string CALENDAR_DATE_TIME_FORMAT_KEY = "Calendar.DateTimeFormat";
+        public const string REQUIRED_TEXT_KEY = "Label.Required";
     }
 
     public static class Format
     {
-        public static string FormatISODateTime(DateTime dateTime) => dateTime.ToString("yyyy-MM-ddTHH:mm:ss");
+        public static string FormatISODateTime(DateTime dateTime) => dateTime.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
     }
 
     public static class EnumExtensions

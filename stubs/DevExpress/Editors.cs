@@ -159,11 +159,20 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemComboBox Properties { get; }
 
+        /// <summary>Raised whenever the text changes: a code, a pick or a typed text.</summary>
+        public event EventHandler EditValueChanged;
+
         /// <summary>The selected or typed text.</summary>
         public object EditValue
         {
             get => Text;
             set => Text = Convert.ToString(value, CultureInfo.CurrentCulture) ?? "";
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 

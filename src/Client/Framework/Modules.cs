@@ -148,6 +148,7 @@ namespace PELDEBEX.Client.Framework
     {
         private static ModuleInfoCollection _instance;
         private readonly Dictionary<string, ModuleInfo> _packages = new Dictionary<string, ModuleInfo>();
+        private readonly List<ModuleInfo> _modules = new List<ModuleInfo>();
 
         private ModuleInfoCollection()
         {
@@ -156,8 +157,12 @@ namespace PELDEBEX.Client.Framework
                 var attribute = type.GetCustomAttribute<ModuleAttribute>();
                 if (attribute == null)
                     continue;
+                var info = new ModuleInfo(type, attribute);
+                _modules.Add(info);
                 var end = attribute.Name.IndexOf(".Modules.", StringComparison.Ordinal);
-                _packages[end < 0 ? attribute.Name : attribute.Name.Substring(0, end)] = new ModuleInfo(type, attribute);
+                var package = end < 0 ? attribute.Name : attribute.Name.Substring(0, end);
+                if (!_packages.ContainsKey(package))
+                    _packages[package] = info;
             }
         }
 
@@ -171,7 +176,7 @@ namespace PELDEBEX.Client.Framework
         /// <summary>Creates and initializes every module that has no window.</summary>
         public void InitializeModules()
         {
-            foreach (var info in _packages.Values.Where(i => typeof(BaseClass).IsAssignableFrom(i.Type)))
+            foreach (var info in _modules.Where(i => typeof(BaseClass).IsAssignableFrom(i.Type)))
                 ((BaseClass)info.CreateModule(null, false)).Initialize();
         }
     }

@@ -149,8 +149,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             m_txtProjectName.Text = project.Name;
             m_txtProjectName.Enabled = true;
 
-            if (!String.IsNullOrEmpty(project.TicketId))
-                m_cmdTicketId.Enabled = false;
+            m_cmdTicketId.Enabled = String.IsNullOrEmpty(project.TicketId);
 
             InitProjectCategories(projectLong.Categories.OrderBy(t => t.CategoryName).OrderBy(t=>t.IconIndex).ToList());
 

@@ -77,6 +77,8 @@ namespace PELDEBEX.Client.Entity.ProjectDetail {
             m_radioAutoId.CheckedChanged +=new EventHandler(ticketId_TextChanged);
             m_radioManualId.CheckedChanged +=new EventHandler(ticketId_TextChanged);
             m_radioWizardId.CheckedChanged +=new EventHandler(ticketId_TextChanged);
+            m_txtManualId.EditValueChanged +=new EventHandler(ticketId_TextChanged);
+            m_cboWizardType.EditValueChanged +=new EventHandler(ticketId_TextChanged);
 
             m_txtManualId.GotFocus +=new EventHandler(m_txtManualId_GotFocus);
             m_cboWizardType.GotFocus +=new EventHandler(m_cboWizardType_GotFocus);
@@ -117,7 +119,10 @@ namespace PELDEBEX.Client.Entity.ProjectDetail {
             }
             else if (ticketId.StartsWith("PROJECT#W")) {
                 m_radioWizardId.Checked = true;
-                m_cboWizardType.EditValue = ticketId.Replace("PROJECT#W", string.Empty).Replace("#", string.Empty);
+                string wizardId = ticketId.Replace("PROJECT#W", string.Empty).Replace("#", string.Empty);
+                foreach (string wizardType in m_cboWizardType.Properties.Items) {
+                    if (wizardId.StartsWith(wizardType)) m_cboWizardType.EditValue = wizardType;
+                }
             } 
         }
        

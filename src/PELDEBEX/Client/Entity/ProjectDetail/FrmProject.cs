@@ -90,7 +90,8 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
 
         private void InitAfterLoadComponent()
         {
-            Icon = System.Drawing.Icon.FromHandle(new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Project]).GetHicon());
+            using (var bitmap = new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Project]))
+                Icon = System.Drawing.Icon.FromHandle(bitmap.GetHicon());
             picBackground.Image =
                 Control32IconList.ImageList.Images[Control32IconList.Project];
             xtabPanels.Images = ControlIconList.ImageList;
@@ -165,7 +166,6 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             chkTopMost.Checked = true;
             ChkTopMost_CheckedChanged(this, null);
             LoadTabTitle();
-            initializeCustomFieldLabel();
             chkTopMost.Checked = _oldConfig.TopMost;
             ChkTopMost_CheckedChanged(this, null);
         }
@@ -786,6 +786,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
 
             TabProject.Text = LanguageService.GetString("Project");
             TabCustomFields.Text = LanguageService.GetString("Custom Fields");
+            initializeCustomFieldLabel();
             TabSharing.Text = LanguageService.GetString("Sharing");
             TabComment.Text = LanguageService.GetString("Comment");
             btnCancel.Text = LanguageService.GetString("Cancel");

@@ -34,7 +34,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
     {
         private static readonly ILogger _Logger = AppLogger.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod()?.DeclaringType);
         private static readonly string _RequireText = PELDEBEX.Project.Client.Interop.RM.Task.Instance().GetString(
-            PELDEBEX.Utils.Common.CtrlPanelInfoConstants.CALENDAR_DATE_TIME_FORMAT_KEY);
+            PELDEBEX.Utils.Common.CtrlPanelInfoConstants.REQUIRED_TEXT_KEY);
 
 
         public CtrlProjectDetails()
