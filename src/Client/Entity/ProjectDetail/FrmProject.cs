@@ -62,8 +62,8 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
         private Mode _activeMode;
         private readonly IClientImpl _serverProxy;
         private readonly EntityListConfig _oldConfig;
-        private LinkEventHandler LinkEventHandler;
-        private UpdateEntityItemEventHandler UpdateEntityItemEventHandler;
+        private LinkEventHandler _linkEventHandler;
+        private UpdateEntityItemEventHandler _updateEntityItemEventHandler;
         private readonly IContainer components;
 
         public FrmProject()
@@ -301,11 +301,11 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             }
 
             _oldProject.Extension.IsRemoved = false;
-            var mmm = _oldProject.ProjectMetas.Cast<IEntityMeta>().ToList();
+            var metas = _oldProject.ProjectMetas.Cast<IEntityMeta>().ToList();
             customFieldsCtrl.Data = new CustomFieldsData
             {
                 Extension = _oldProject.Extension,
-                Metadatas = mmm,
+                Metadatas = metas,
                 MetaType = ProjectGlobal.ProjectTypes.Where(m => m.Id == _oldProject.Project.TypeId).Select(
                     t => new MetaType { Id = t.Id, Name = t.Name }).SingleOrDefault()
             };
@@ -353,11 +353,11 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
 
             commentCtrl.Data = projectLong.Project.Comment;
 
-            var mmm = projectLong.ProjectMetas.Cast<IEntityMeta>().ToList();
+            var metas = projectLong.ProjectMetas.Cast<IEntityMeta>().ToList();
             customFieldsCtrl.Data = new CustomFieldsData
             {
                 Extension = projectLong.Extension,
-                Metadatas = mmm,
+                Metadatas = metas,
                 MetaType = ProjectGlobal.ProjectTypes.Where(m => m.Id == _oldProject.Project.TypeId).Select(
                     t => new MetaType { Id = t.Id, Name = t.Name }).SingleOrDefault()
             };
@@ -462,9 +462,9 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
                         oldCompanyIds.Add(member.Id);
                 }
 
-                var administrationSetings = Administration.LinkingSettings;
-                var enableContact = administrationSetings[Linking.AllowShareProjectContacts].IsAllowed;
-                var enableCompany = administrationSetings[Linking.AllowShareProjectCompanies].IsAllowed;
+                var administrationSettings = Administration.LinkingSettings;
+                var enableContact = administrationSettings[Linking.AllowShareProjectContacts].IsAllowed;
+                var enableCompany = administrationSettings[Linking.AllowShareProjectCompanies].IsAllowed;
 
                 foreach (var categoryId in categories)
                 {
@@ -696,9 +696,9 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
         {
             if (InvokeRequired)
             {
-                if (UpdateEntityItemEventHandler == null)
-                    UpdateEntityItemEventHandler = UpdateEntity;
-                Invoke(UpdateEntityItemEventHandler, sender, item);
+                if (_updateEntityItemEventHandler == null)
+                    _updateEntityItemEventHandler = UpdateEntity;
+                Invoke(_updateEntityItemEventHandler, sender, item);
             }
             else
             {
@@ -740,9 +740,9 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
         {
             if (InvokeRequired)
             {
-                if (LinkEventHandler == null)
-                    LinkEventHandler = RemoveLink;
-                Invoke(LinkEventHandler, sender, e);
+                if (_linkEventHandler == null)
+                    _linkEventHandler = RemoveLink;
+                Invoke(_linkEventHandler, sender, e);
             }
             else
             {
@@ -812,7 +812,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             // 
             // groupBox1
             // 
-            groupBox1.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
+            groupBox1.Anchor = (AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right;
             groupBox1.Location = new Point(12, 54);
             groupBox1.Name = "groupBox1";
             groupBox1.Size = new Size(677, 4);
