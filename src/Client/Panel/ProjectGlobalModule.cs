@@ -31,7 +31,7 @@ namespace PELDEBEX.Client.Panel
                 Init, true);
         }
 
-        EventArgs Init(string e, object m, EventArgs n)
+        EventArgs Init(string action, object sender, EventArgs e)
         {
             using (TimedLock.Lock(SyncRoot))
             {

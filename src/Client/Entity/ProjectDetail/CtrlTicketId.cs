@@ -59,23 +59,23 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
         /// <summary>
         /// 绑定Ticket id界面事件
         /// </summary>
-
         private void AttachEvents()
         {
-            rdoNone.CheckedChanged += OnCheckedChanged;
-            rdoManual.CheckedChanged += OnCheckedChanged;
-            rdoCodes.CheckedChanged += OnCheckedChanged;
-            txtSingleID.EditValueChanged += OnCheckedChanged;
-            cmbCodes.EditValueChanged += OnCheckedChanged;
+            rdoNone.CheckedChanged += OnValueChanged;
+            rdoManual.CheckedChanged += OnValueChanged;
+            rdoCodes.CheckedChanged += OnValueChanged;
+            txtSingleID.EditValueChanged += OnValueChanged;
+            cmbCodes.EditValueChanged += OnValueChanged;
 
             txtSingleID.GotFocus += OnManualGotFocus;
             cmbCodes.GotFocus += OnCodesGotFocus;
 
             LanguageService.LanguageChanged += OnLanguageChanged;
-        }/// <summary>
-         /// 光标聚焦代码下拉框
-         /// </summary>
+        }
 
+        /// <summary>
+        /// 光标聚焦代码下拉框
+        /// </summary>
         private void OnCodesGotFocus(object sender, EventArgs e)
         {
             rdoCodes.Checked = true;
@@ -233,7 +233,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
         /// <summary>
         /// 值发送改变，触发Modified事件
         /// </summary>
-        private void OnCheckedChanged(object sender, EventArgs e)
+        private void OnValueChanged(object sender, EventArgs e)
         {
             Modified?.Invoke(this, null);
         }
