@@ -26,7 +26,7 @@ namespace PELDEBEX.Tests
             {
                 Assert.Equal("New Project", form.Text);
                 Assert.Equal("Alice Archer", App.Detail<TextEdit>(form, "txtCreatedBy").Text);
-                Assert.Equal(App.Development, App.Detail<ImageComboBoxEdit>(form, "comboBoxCategoryType").EditValue);
+                Assert.Equal(App.Development, App.Detail<ImageComboBoxEdit>(form, "comboBoxProjectType").EditValue);
                 Assert.Equal("PRJ-", App.Detail<TextEdit>(form, "textEditTicketId").Text);
                 Assert.Equal(new[] { "Project", "Custom Fields", "Sharing", "Comment" },
                     App.Get<ctrlBaseTabControl>(form, "xtabPanels").TabPages.Cast<TabPage>().Select(p => p.Text));
@@ -39,7 +39,7 @@ namespace PELDEBEX.Tests
             using (var form = App.Start())
             {
                 App.Detail<TextEdit>(form, "textEditProjectName").Text = "Data migration";
-                App.Detail<ImageComboBoxEdit>(form, "comboBoxCategoryType").EditValue = App.Research;
+                App.Detail<ImageComboBoxEdit>(form, "comboBoxProjectType").EditValue = App.Research;
                 App.Detail<ImageComboBoxEdit>(form, "comboBoxEditStatus").EditValue = App.InProgress;
                 App.Detail<ImageComboBoxEdit>(form, "comboBoxEditPriority").EditValue = App.High;
                 App.Detail<DateEdit>(form, "dateEditStart").EditValue = new DateTime(2027, 1, 4);
@@ -113,7 +113,7 @@ namespace PELDEBEX.Tests
             using (var form = App.Start())
             {
                 Assert.Equal(new[] { "Repository", "Release" }, App.CustomFieldNames(form));
-                App.Detail<ImageComboBoxEdit>(form, "comboBoxCategoryType").EditValue = App.Research;
+                App.Detail<ImageComboBoxEdit>(form, "comboBoxProjectType").EditValue = App.Research;
                 Assert.Equal(new[] { "Hypothesis" }, App.CustomFieldNames(form));
                 Assert.Equal("New Project *", form.Text);
                 Assert.True(App.Get<SimpleButton>(form, "btnApply").Enabled);
@@ -165,7 +165,7 @@ namespace PELDEBEX.Tests
             {
                 var panels = App.Sharing<FlowLayoutPanel>(form, "flwItemPanel");
                 Assert.Equal(new[] { "Notes", "Attachments", "Checklist" }, panels.Controls.Cast<Control>().Select(c => c.Name));
-                Assert.All(panels.Controls.Cast<Control>(), c => Assert.True(App.Sharing<Label>(form, "lblItemtPanel").Bottom
+                Assert.All(panels.Controls.Cast<Control>(), c => Assert.True(App.Sharing<Label>(form, "lblItemPanel").Bottom
                     <= App.Sharing<GroupControl>(form, "m_grpItemPanel").Top + panels.Top + c.Top, c.Name + " lies under the label"));
                 App.Sharing<CheckEdit>(form, "chkEditAdmin").Checked = false;
                 App.Sharing<CheckEdit>(form, "chkEditPercentCompleted").Checked = false;

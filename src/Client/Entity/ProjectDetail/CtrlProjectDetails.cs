@@ -34,7 +34,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
     {
         private static readonly ILogger _Logger = AppLogger.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod()?.DeclaringType);
         private static readonly string _RequireText = PELDEBEX.Project.Client.Interop.RM.Task.Instance().GetString(
-            PELDEBEX.Utils.Common.CtrlPanelInfoConstants.REQUIRED_TEXT_KEY);
+            CtrlPanelInfoConstants.REQUIRED_TEXT_KEY);
 
 
         public CtrlProjectDetails()
@@ -62,52 +62,52 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
 
             this.seRatePercentComplete.Properties.IsFloatValue = false;
 
-            this.lbProjectName.Text = String.Format(LabelControlResourcesLoader.LabelRequired, PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().NameField, _RequireText); 
-            this.m_pnlProjectName.Visible = PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().NameField.IsVisible;
+            this.lbProjectName.Text = String.Format(LabelControlResourcesLoader.LabelRequired, ProjectFieldsConfig.InstanceOf().NameField, _RequireText); 
+            this.m_pnlProjectName.Visible = ProjectFieldsConfig.InstanceOf().NameField.IsVisible;
 
-            this.labelControlTicketId.Text = String.Format(LabelControlResourcesLoader.LabelRequired, PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().TicketIDField, _RequireText);
-            this.m_pnlTicketId.Visible = PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().TicketIDField.IsVisible;
+            this.labelControlTicketId.Text = String.Format(LabelControlResourcesLoader.LabelRequired, ProjectFieldsConfig.InstanceOf().TicketIDField, _RequireText);
+            this.m_pnlTicketId.Visible = ProjectFieldsConfig.InstanceOf().TicketIDField.IsVisible;
        
-            this.lbType.Text = String.Format(LabelControlResourcesLoader.LabelRequired, PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().TypeField, _RequireText);
-            this.m_pnlType.Visible = PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().TypeField.IsVisible;
+            this.lbType.Text = String.Format(LabelControlResourcesLoader.LabelRequired, ProjectFieldsConfig.InstanceOf().TypeField, _RequireText);
+            this.m_pnlType.Visible = ProjectFieldsConfig.InstanceOf().TypeField.IsVisible;
 
-            this.lbCategories.Text = String.Format(LabelControlResourcesLoader.LabelRequired, PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().CategoriesField, _RequireText);
-            this.m_pnlCategories.Visible = PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().CategoriesField.IsVisible;
+            this.lbCategories.Text = String.Format(LabelControlResourcesLoader.LabelRequired, ProjectFieldsConfig.InstanceOf().CategoriesField, _RequireText);
+            this.m_pnlCategories.Visible = ProjectFieldsConfig.InstanceOf().CategoriesField.IsVisible;
 
-            this.btnSelCategories.Text = LanguageService.GetString(PELDEBEXProjectStringTableCls.SelectOneCategoryLabelString, PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().CategoriesField);
+            this.btnSelCategories.Text = LanguageService.GetString(PELDEBEXProjectStringTableCls.SelectOneCategoryLabelString, ProjectFieldsConfig.InstanceOf().CategoriesField);
 
-            this.labelControlStatus.Text = String.Format(LabelControlResourcesLoader.LabelRequired, PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().StatusField, _RequireText);
-            this.m_pnlStatus.Visible = PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().StatusField.IsVisible;
-
-
-            this.labelControlPriority.Text = String.Format(LabelControlResourcesLoader.LabelRequired, PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().PriorityField, _RequireText);
-            this.m_pnlPriority.Visible = PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().PriorityField.IsVisible;
+            this.labelControlStatus.Text = String.Format(LabelControlResourcesLoader.LabelRequired, ProjectFieldsConfig.InstanceOf().StatusField, _RequireText);
+            this.m_pnlStatus.Visible = ProjectFieldsConfig.InstanceOf().StatusField.IsVisible;
 
 
-            this.labelControlStartDate.Text = String.Format(LabelControlResourcesLoader.LabelRequired, PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().StartDateField, _RequireText);
-            this.m_pnlStartDate.Visible = PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().StartDateField.IsVisible;
+            this.labelControlPriority.Text = String.Format(LabelControlResourcesLoader.LabelRequired, ProjectFieldsConfig.InstanceOf().PriorityField, _RequireText);
+            this.m_pnlPriority.Visible = ProjectFieldsConfig.InstanceOf().PriorityField.IsVisible;
+
+
+            this.labelControlStartDate.Text = String.Format(LabelControlResourcesLoader.LabelRequired, ProjectFieldsConfig.InstanceOf().StartDateField, _RequireText);
+            this.m_pnlStartDate.Visible = ProjectFieldsConfig.InstanceOf().StartDateField.IsVisible;
 
 
             this.labelControlEndDate.Text = String.Format(LabelControlResourcesLoader.LabelRequired,
-                PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().EndDateField,
+                ProjectFieldsConfig.InstanceOf().EndDateField,
                 _RequireText);
-            this.m_pnlDueDate.Visible = PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().EndDateField.IsVisible;
+            this.m_pnlDueDate.Visible = ProjectFieldsConfig.InstanceOf().EndDateField.IsVisible;
 
-            this.labelControlComplated.Text =  String.Format(LabelControlResourcesLoader.LabelRequired,
-                PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().CompleteField,
+            this.labelControlComplete.Text =  String.Format(LabelControlResourcesLoader.LabelRequired,
+                ProjectFieldsConfig.InstanceOf().CompleteField,
                 _RequireText);
-            this.m_pnlComplete.Visible = PELDEBEX.Client.Config.ProjectFieldsConfig.InstanceOf().CompleteField.IsVisible;
+            this.m_pnlComplete.Visible = ProjectFieldsConfig.InstanceOf().CompleteField.IsVisible;
 
             // Standardizing controls heights
             int textEditHeight = this.textEditProjectName.Height;                      
-            int lebelHeight = this.lbProjectName.Height;            
+            int labelHeight = this.lbProjectName.Height;            
             int buttonHeight = this.btnGetNextId.Height;
             int marginTop = 3;
 
             // parent height the biggest textedit height plus some margins
             int panelHeight = textEditHeight + marginTop * 2;
 
-            int labelTop = (panelHeight - lebelHeight) / 2;
+            int labelTop = (panelHeight - labelHeight) / 2;
             int textboxTop = (panelHeight - textEditHeight) / 2;
             int buttonTop = (panelHeight - buttonHeight) / 2;
 
@@ -130,7 +130,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             this.textEditTicketId.Top = textboxTop; 
             this.btnGetNextId.Top = buttonTop; 
             this.lbType.Top = labelTop; 
-            this.comboBoxCategoryType.Top = textboxTop; 
+            this.comboBoxProjectType.Top = textboxTop; 
             this.lbCategories.Top = labelTop; 
             this.btnSelCategories.Top = buttonTop; 
             this.labelControlStatus.Top = labelTop; 
@@ -141,7 +141,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             this.dateEditStart.Top= textboxTop;
             this.labelControlEndDate.Top = labelTop;
             this.dateEditDue.Top = textboxTop; 
-            this.labelControlComplated.Top = labelTop; 
+            this.labelControlComplete.Top = labelTop; 
             this.seRatePercentComplete.Top = textboxTop; 
             this.labelControlRL.Top = labelTop; 
             this.txtCreatedBy.Top = textboxTop;
@@ -153,7 +153,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             // Base events
             //=============
             this.textEditProjectName.TextChanged += new EventHandler(OnTextChanged);
-            this.comboBoxCategoryType.EditValueChanged += new EventHandler(OnCategoryEditValueChanged);
+            this.comboBoxProjectType.EditValueChanged += new EventHandler(OnProjectTypeEditValueChanged);
             this.btnGetNextId.Click += new EventHandler(OnClickGetNextId);
             this.btnSelCategories.Click += new EventHandler(OnBtnSelCategories);
             this.comboBoxEditStatus.SelectedIndexChanged += new EventHandler(OnComboBoxEditStatusChanged);
@@ -175,13 +175,12 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
 
         public event ProjectTypeChangedDlg ProjectTypeChanged;
 
-        private void OnCategoryEditValueChanged(object sender, EventArgs e)
+        private void OnProjectTypeEditValueChanged(object sender, EventArgs e)
         {
             if (_isLoadingData)
                 return;
 
-            ProjectTypeChangedDlg handler = ProjectTypeChanged;
-            handler?.Invoke(this, (Guid)(comboBoxCategoryType.EditValue ?? Guid.Empty));
+            ProjectTypeChanged?.Invoke(this, (Guid)(comboBoxProjectType.EditValue ?? Guid.Empty));
 
             Modified?.Invoke(this, null);
         }
@@ -199,41 +198,39 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
 
             _projectLong = projectLong;
 
-            var customProjectLong = projectLong;
-           
             txtCreatedBy.Text = author;
             
-            var project = customProjectLong.Project;
+            var project = projectLong.Project;
 
             textEditProjectName.Text = project.Name;
             textEditProjectName.Enabled = true;
 
             btnGetNextId.Enabled = project.Id == Guid.Empty; 
 
-            LoadProjectCategories(ProjectGlobal.ProjectTypes.OrderBy(t => t.Name).ThenBy(t => t.IconIndex).ToList());
-            comboBoxCategoryType.EditValue = project.TypeId;
+            LoadProjectTypes(ProjectGlobal.ProjectTypes.OrderBy(t => t.Name).ThenBy(t => t.IconIndex).ToList());
+            comboBoxProjectType.EditValue = project.TypeId;
 
             textEditTicketId.Text = project.TicketId;
 
             LoadBusinessCategory();
 
-            LoadProperties(customProjectLong.Properties);
-            LoadLongProperties(customProjectLong.Project);
+            LoadProperties(projectLong.Properties);
+            LoadLongProperties(projectLong.Project);
             
             dateEditDue.EditValueChanging -= OnDateEditDueChanging;
             dateEditStart.EditValueChanging -= OnDateEditStartChanging;
-            if (customProjectLong.Project.StartDate != _date)
+            if (projectLong.Project.StartDate != _date)
             {
-                dateEditStart.DateTime = customProjectLong.Project.StartDate.Date;
+                dateEditStart.DateTime = projectLong.Project.StartDate.Date;
             }
             else
             {
                 dateEditStart.EditValue = dateEditStart.Properties.NullDate;
             }
 
-            if (customProjectLong.Project.DueDate != _date)
+            if (projectLong.Project.DueDate != _date)
             {
-                dateEditDue.DateTime = customProjectLong.Project.DueDate.Date;
+                dateEditDue.DateTime = projectLong.Project.DueDate.Date;
             }
             else 
             {
@@ -241,7 +238,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             }
             dateEditDue.EditValueChanging += OnDateEditDueChanging;
             dateEditStart.EditValueChanging += OnDateEditStartChanging;
-            seRatePercentComplete.EditValue = customProjectLong.Project.PercentComplete;
+            seRatePercentComplete.EditValue = projectLong.Project.PercentComplete;
            
             // Has Controll Privilege
             Enabled = enabled;
@@ -254,8 +251,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             comboBoxEditStatus.Properties.Items.Clear();
             comboBoxEditStatus.Properties.SmallImages = ControlIconList.ImageList;
 
-            System.Guid init = Guid.Empty;
-            DevExpress.XtraEditors.Controls.ImageComboBoxItem itemDefault = new DevExpress.XtraEditors.Controls.ImageComboBoxItem(LanguageService.GetString(PELDEBEX.Project.Client.Interop.Common.PELDEBEXProjectStringTableCls.ComboItemNoneString), init, -1);
+            DevExpress.XtraEditors.Controls.ImageComboBoxItem itemDefault = new DevExpress.XtraEditors.Controls.ImageComboBoxItem(LanguageService.GetString(PELDEBEXProjectStringTableCls.ComboItemNoneString), Guid.Empty, -1);
             comboBoxEditStatus.Properties.Items.Add(itemDefault);
 
             var lstStatus = dic.Values.Where(p => p.PropertyType == ProjectPropertyType.ProjectStatus)
@@ -279,7 +275,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             comboBoxEditPriority.Properties.Items.Clear();
             comboBoxEditPriority.Properties.SmallImages = ControlIconList.ImageList;
 
-            itemDefault = new DevExpress.XtraEditors.Controls.ImageComboBoxItem(LanguageService.GetString(PELDEBEX.Project.Client.Interop.Common.PELDEBEXProjectStringTableCls.ComboItemNoneString), init, -1);
+            itemDefault = new DevExpress.XtraEditors.Controls.ImageComboBoxItem(LanguageService.GetString(PELDEBEXProjectStringTableCls.ComboItemNoneString), Guid.Empty, -1);
             comboBoxEditPriority.Properties.Items.Add(itemDefault);
 
             var lstPriority = dic.Values.Where(p => p.PropertyType == ProjectPropertyType.ProjectPriority)
@@ -306,25 +302,24 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             this.comboBoxEditPriority.EditValue = project.Priority;
         }
 
-        private void LoadProjectCategories(IList<PELDEBEX.ServerCluster.Module.ProjectType> projTypes)
+        private void LoadProjectTypes(IList<ProjectType> projectTypes)
         {
-            this.comboBoxCategoryType.Properties.Items.Clear();
-            this.comboBoxCategoryType.Properties.SmallImages = PELDEBEX.Client.Icon.ShellIconList.InstanceOf().ImageList;
+            this.comboBoxProjectType.Properties.Items.Clear();
+            this.comboBoxProjectType.Properties.SmallImages = ShellIconList.InstanceOf().ImageList;
 
-            //Insert default category
-            System.Guid defaultId = Guid.Empty;
-            DevExpress.XtraEditors.Controls.ImageComboBoxItem defaultItem = new DevExpress.XtraEditors.Controls.ImageComboBoxItem(LanguageService.GetString(PELDEBEX.Project.Client.Interop.Common.PELDEBEXProjectStringTableCls.ComboItemNoneString), defaultId, PELDEBEX.Client.Icon.ShellIconList.ProjectDefaultCategory);
-            this.comboBoxCategoryType.Properties.Items.Add(defaultItem);
+            //Insert default type
+            DevExpress.XtraEditors.Controls.ImageComboBoxItem defaultItem = new DevExpress.XtraEditors.Controls.ImageComboBoxItem(LanguageService.GetString(PELDEBEXProjectStringTableCls.ComboItemNoneString), Guid.Empty, ShellIconList.ProjectDefaultCategory);
+            this.comboBoxProjectType.Properties.Items.Add(defaultItem);
 
-            foreach (var item in projTypes)
+            foreach (var item in projectTypes)
             {
-                int index = PELDEBEX.Client.Icon.ShellIconList.InstanceOf().GetFolderIconIndex(item.IconIndex);
+                int index = ShellIconList.InstanceOf().GetFolderIconIndex(item.IconIndex);
 
                 defaultItem = new DevExpress.XtraEditors.Controls.ImageComboBoxItem(item.Name, item.Id, index);
-                this.comboBoxCategoryType.Properties.Items.Add(defaultItem);
+                this.comboBoxProjectType.Properties.Items.Add(defaultItem);
             }
 
-            this.comboBoxCategoryType.EditValue = Guid.Empty;
+            this.comboBoxProjectType.EditValue = Guid.Empty;
         }
 
         private void LoadBusinessCategory()
@@ -337,7 +332,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
                 {
                     if (entity.EntityType == PELDEBEX.ServerCluster.Object.EntityType.BusCategory)
                     {
-                        CategoryItem category = PELDEBEX.Client.Access.Cache.Shared.CategoryDB.CategoryFromCategoryId(entity.Id);
+                        CategoryItem category = CategoryDB.CategoryFromCategoryId(entity.Id);
                         if (category != null)
                         {
                             tokens.Add(category.FullPathWithoutAllCategories);
@@ -346,15 +341,14 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
                 }
             }
           
-            String[] result = tokens.ToArray();
-            labelControlCategories.Text = (result.Length == 0) ? string.Empty
-                : string.Join(LabelControlResourcesLoader.LabelSeperator, result);
+            labelControlCategories.Text = (tokens.Count == 0) ? string.Empty
+                : string.Join(LabelControlResourcesLoader.LabelSeperator, tokens);
         }
 
         public void GetProject(ref PELDEBEX.ServerCluster.Entity.Project project)
         {
             project.Name = textEditProjectName.Text.Trim();
-            project.TypeId = (Guid)(comboBoxCategoryType.EditValue ?? Guid.Empty);
+            project.TypeId = (Guid)(comboBoxProjectType.EditValue ?? Guid.Empty);
             if (btnGetNextId.Enabled)
             {
                 project.TicketId = textEditTicketId.Text;
@@ -418,12 +412,12 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
                 if (dateEditStart.DateTime == _date)
                     return;
 
-                DateTime aa = Convert.ToDateTime(e.NewValue.ToString());
+                DateTime newDate = Convert.ToDateTime(e.NewValue.ToString());
                
-                if (aa == _date)
+                if (newDate == _date)
                     return;
 
-                if (aa.Date < dateEditStart.DateTime)
+                if (newDate.Date < dateEditStart.DateTime)
                 {
                     e.Cancel = true;
                 }
@@ -441,11 +435,11 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
                 if (dateEditDue.DateTime == _date)
                     return;
 
-                DateTime aa = Convert.ToDateTime(e.NewValue.ToString());
+                DateTime newDate = Convert.ToDateTime(e.NewValue.ToString());
                 
-                if (aa == _date)
+                if (newDate == _date)
                     return;
-                if (aa.Date > dateEditDue.DateTime)
+                if (newDate.Date > dateEditDue.DateTime)
                 {
                     e.Cancel = true;
                 }
@@ -501,7 +495,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             {
                 frmId.SetTicketId(textEditTicketId.Text);
 
-                if (frmId.ShowDialog(base.ParentForm) == System.Windows.Forms.DialogResult.OK)
+                if (frmId.ShowDialog(ParentForm) == System.Windows.Forms.DialogResult.OK)
                 {
                     textEditTicketId.Text = frmId.getSelectedTicketId();
                 }
@@ -570,9 +564,9 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
         private void OnDisplayLanguageChanged(object sender, string e)
         {
 
-            if (base.InvokeRequired)
+            if (InvokeRequired)
             {
-                base.BeginInvoke(new Action(this.UpdateLanguageTexts));
+                BeginInvoke(new Action(this.UpdateLanguageTexts));
                 return;
             }
             UpdateLanguageTexts();
@@ -609,7 +603,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
         private DevExpress.XtraEditors.SimpleButton btnGetNextId;
         private DevExpress.XtraEditors.TextEdit textEditTicketId;
         private DevExpress.XtraEditors.LabelControl labelControlTicketId;
-        private DevExpress.XtraEditors.ImageComboBoxEdit comboBoxCategoryType;
+        private DevExpress.XtraEditors.ImageComboBoxEdit comboBoxProjectType;
         private DevExpress.XtraEditors.TextEdit txtCreatedBy;
         private DevExpress.XtraEditors.LabelControl labelControlRL;
         private DevExpress.XtraEditors.LabelControl lbType;
@@ -634,7 +628,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
         private DevExpress.XtraEditors.LabelControl labelControlStartDate;
         private DevExpress.XtraEditors.DateEdit dateEditDue;
         private DevExpress.XtraEditors.LabelControl labelControlEndDate;
-        private DevExpress.XtraEditors.LabelControl labelControlComplated;
+        private DevExpress.XtraEditors.LabelControl labelControlComplete;
         private DevExpress.XtraEditors.SpinEdit seRatePercentComplete;
 
         private void InitializeComponent()
@@ -650,7 +644,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             this.btnGetNextId = new DevExpress.XtraEditors.SimpleButton();
             this.textEditTicketId = new DevExpress.XtraEditors.TextEdit();
             this.labelControlTicketId = new DevExpress.XtraEditors.LabelControl();
-            this.comboBoxCategoryType = new DevExpress.XtraEditors.ImageComboBoxEdit();
+            this.comboBoxProjectType = new DevExpress.XtraEditors.ImageComboBoxEdit();
             this.txtCreatedBy = new DevExpress.XtraEditors.TextEdit();
             this.labelControlRL = new DevExpress.XtraEditors.LabelControl();
             this.lbType = new DevExpress.XtraEditors.LabelControl();
@@ -674,11 +668,11 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             this.dateEditDue = new DevExpress.XtraEditors.DateEdit();
             this.labelControlEndDate = new DevExpress.XtraEditors.LabelControl();
             this.m_pnlComplete = new DevExpress.XtraEditors.PanelControl();
-            this.labelControlComplated = new DevExpress.XtraEditors.LabelControl();
+            this.labelControlComplete = new DevExpress.XtraEditors.LabelControl();
             this.seRatePercentComplete = new DevExpress.XtraEditors.SpinEdit();
             this.m_pnlCreatedInfo = new DevExpress.XtraEditors.PanelControl();
             ((System.ComponentModel.ISupportInitialize)(this.textEditTicketId.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.comboBoxCategoryType.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.comboBoxProjectType.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.txtCreatedBy.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.textEditProjectName.Properties)).BeginInit();
             this.flpMain.SuspendLayout();
@@ -766,15 +760,15 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             this.labelControlTicketId.TabIndex = 0;
             this.labelControlTicketId.Text = "Ticket ID";
             // 
-            // comboBoxCategoryType
+            // comboBoxProjectType
             // 
-            this.comboBoxCategoryType.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-            this.comboBoxCategoryType.Location = new System.Drawing.Point(111, 4);
-            this.comboBoxCategoryType.Name = "comboBoxCategoryType";
-            this.comboBoxCategoryType.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+            this.comboBoxProjectType.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.comboBoxProjectType.Location = new System.Drawing.Point(111, 4);
+            this.comboBoxProjectType.Name = "comboBoxProjectType";
+            this.comboBoxProjectType.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
-            this.comboBoxCategoryType.Size = new System.Drawing.Size(332, 20);
-            this.comboBoxCategoryType.TabIndex = 1;
+            this.comboBoxProjectType.Size = new System.Drawing.Size(332, 20);
+            this.comboBoxProjectType.TabIndex = 1;
             // 
             // txtCreatedBy
             // 
@@ -870,7 +864,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             this.m_pnlType.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.m_pnlType.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             this.m_pnlType.Controls.Add(this.lbType);
-            this.m_pnlType.Controls.Add(this.comboBoxCategoryType);
+            this.m_pnlType.Controls.Add(this.comboBoxProjectType);
             this.m_pnlType.Location = new System.Drawing.Point(21, 81);
             this.m_pnlType.Margin = new System.Windows.Forms.Padding(1);
             this.m_pnlType.Name = "m_pnlType";
@@ -1028,7 +1022,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             // 
             this.m_pnlComplete.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.m_pnlComplete.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.m_pnlComplete.Controls.Add(this.labelControlComplated);
+            this.m_pnlComplete.Controls.Add(this.labelControlComplete);
             this.m_pnlComplete.Controls.Add(this.seRatePercentComplete);
             this.m_pnlComplete.Location = new System.Drawing.Point(21, 261);
             this.m_pnlComplete.Margin = new System.Windows.Forms.Padding(1);
@@ -1036,13 +1030,13 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             this.m_pnlComplete.Size = new System.Drawing.Size(455, 28);
             this.m_pnlComplete.TabIndex = 8;
             // 
-            // labelControlComplated
+            // labelControlComplete
             // 
-            this.labelControlComplated.Location = new System.Drawing.Point(9, 6);
-            this.labelControlComplated.Name = "labelControlComplated";
-            this.labelControlComplated.Size = new System.Drawing.Size(63, 13);
-            this.labelControlComplated.TabIndex = 0;
-            this.labelControlComplated.Text = "Complete";
+            this.labelControlComplete.Location = new System.Drawing.Point(9, 6);
+            this.labelControlComplete.Name = "labelControlComplete";
+            this.labelControlComplete.Size = new System.Drawing.Size(63, 13);
+            this.labelControlComplete.TabIndex = 0;
+            this.labelControlComplete.Text = "Complete";
             // 
             // seRatePercentComplete
             // 
@@ -1087,7 +1081,7 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             this.Name = "CtrlProjectDetails";
             this.Size = new System.Drawing.Size(513, 409);
             ((System.ComponentModel.ISupportInitialize)(this.textEditTicketId.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.comboBoxCategoryType.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.comboBoxProjectType.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.txtCreatedBy.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.textEditProjectName.Properties)).EndInit();
             this.flpMain.ResumeLayout(false);

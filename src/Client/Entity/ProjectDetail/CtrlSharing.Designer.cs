@@ -10,9 +10,9 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             this.chkEditPercentCompleted = new DevExpress.XtraEditors.CheckEdit();
             this.chkEditStatus = new DevExpress.XtraEditors.CheckEdit();
             this.chkEditAdmin = new DevExpress.XtraEditors.CheckEdit();
-            this.lblSelectlblDelegate = new System.Windows.Forms.Label();
+            this.lblSelectDelegate = new System.Windows.Forms.Label();
             this.flwItemPanel = new System.Windows.Forms.FlowLayoutPanel();
-            this.lblItemtPanel = new System.Windows.Forms.Label();
+            this.lblItemPanel = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.m_grpItemPanel)).BeginInit();
             this.m_grpItemPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.chkEditPercentCompleted.Properties)).BeginInit();
@@ -56,14 +56,14 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             this.chkEditAdmin.Size = new System.Drawing.Size(547, 19);
             this.chkEditAdmin.TabIndex = 3;
             // 
-            // lblSelectlblDelegate
+            // lblSelectDelegate
             // 
-            this.lblSelectlblDelegate.AutoSize = true;
-            this.lblSelectlblDelegate.Location = new System.Drawing.Point(21, 21);
-            this.lblSelectlblDelegate.Name = "lblSelectlblDelegate";
-            this.lblSelectlblDelegate.Size = new System.Drawing.Size(388, 13);
-            this.lblSelectlblDelegate.TabIndex = 0;
-            this.lblSelectlblDelegate.Text = "";
+            this.lblSelectDelegate.AutoSize = true;
+            this.lblSelectDelegate.Location = new System.Drawing.Point(21, 21);
+            this.lblSelectDelegate.Name = "lblSelectDelegate";
+            this.lblSelectDelegate.Size = new System.Drawing.Size(388, 13);
+            this.lblSelectDelegate.TabIndex = 0;
+            this.lblSelectDelegate.Text = "";
             // 
             // flwItemPanel
             // 
@@ -73,21 +73,21 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
             this.flwItemPanel.Size = new System.Drawing.Size(557, 145);
             this.flwItemPanel.TabIndex = 0;
             // 
-            // lblItemtPanel
+            // lblItemPanel
             // 
-            this.lblItemtPanel.AutoSize = true;
-            this.lblItemtPanel.Location = new System.Drawing.Point(21, 153);
-            this.lblItemtPanel.Name = "lblItemtPanel";
-            this.lblItemtPanel.Size = new System.Drawing.Size(270, 13);
-            this.lblItemtPanel.TabIndex = 4;
-            this.lblItemtPanel.Text = "";
+            this.lblItemPanel.AutoSize = true;
+            this.lblItemPanel.Location = new System.Drawing.Point(21, 153);
+            this.lblItemPanel.Name = "lblItemPanel";
+            this.lblItemPanel.Size = new System.Drawing.Size(270, 13);
+            this.lblItemPanel.TabIndex = 4;
+            this.lblItemPanel.Text = "";
             // 
             // CtrlSharing
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
-            this.Controls.Add(this.lblItemtPanel);
-            this.Controls.Add(this.lblSelectlblDelegate);
+            this.Controls.Add(this.lblItemPanel);
+            this.Controls.Add(this.lblSelectDelegate);
             this.Controls.Add(this.m_grpItemPanel);
             this.Controls.Add(this.chkEditStatus);
             this.Controls.Add(this.chkEditAdmin);
@@ -107,8 +107,8 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
         private DevExpress.XtraEditors.CheckEdit chkEditPercentCompleted;
         private DevExpress.XtraEditors.CheckEdit chkEditStatus;
         private DevExpress.XtraEditors.CheckEdit chkEditAdmin;
-        private System.Windows.Forms.Label lblSelectlblDelegate;
+        private System.Windows.Forms.Label lblSelectDelegate;
         private System.Windows.Forms.FlowLayoutPanel flwItemPanel;
-        private System.Windows.Forms.Label lblItemtPanel;
+        private System.Windows.Forms.Label lblItemPanel;
     }
 }

@@ -138,11 +138,11 @@ namespace PELDEBEX.Client.Entity.ProjectDetail
 
         private void LanguageSwitch()
         {
-            lblSelectlblDelegate.Text = LanguageService.GetString($"{LanguageItemType.Message}{LanguageItemType.Item}{LanguageItemType.Delete}{LanguageItemType.The}{LanguageItemType.Allocation}");
+            lblSelectDelegate.Text = LanguageService.GetString($"{LanguageItemType.Message}{LanguageItemType.Item}{LanguageItemType.Delete}{LanguageItemType.The}{LanguageItemType.Allocation}");
             chkEditStatus.Text = LanguageService.GetString($"{LanguageItemType.IsAllow}{LanguageItemType.Edit}{LanguageItemType.Project}{LanguageItemType.Status}");
             chkEditPercentCompleted.Text = LanguageService.GetString($"{LanguageItemType.IsAllow}{LanguageItemType.Edit}{LanguageItemType.Project}{LanguageItemType.Percent}{LanguageItemType.Complete}");
             chkEditAdmin.Text = LanguageService.GetString($"{LanguageItemType.IsAllow}{LanguageItemType.Admin}{LanguageItemType.Project}");
-            lblItemtPanel.Text = LanguageService.GetString($"{LanguageItemType.These}{LanguageItemType.User}{LanguageItemType.Can}{LanguageItemType.Set}{LanguageItemType.Visible}{LanguageItemType.Item}{LanguageItemType.Panel}");
+            lblItemPanel.Text = LanguageService.GetString($"{LanguageItemType.These}{LanguageItemType.User}{LanguageItemType.Can}{LanguageItemType.Set}{LanguageItemType.Visible}{LanguageItemType.Item}{LanguageItemType.Panel}");
             foreach (DevExpress.XtraEditors.CheckEdit checkEdit in flwItemPanel.Controls)
             {
                 checkEdit.Text = LanguageService.GetString($"{LanguageItemType.Item}{LanguageItemType.Panel}:{checkEdit.Tag}");
