@@ -20,7 +20,7 @@ namespace PELDEBEX.Tests
     public class JobTests
     {
         [Fact]
-        public void J01_StartOpensANewProjectOfTheSignedInUser() => App.Run(() =>
+        public void StartOpensANewProjectOfTheSignedInUser() => App.Run(() =>
         {
             using (var form = App.Start())
             {
@@ -34,7 +34,7 @@ namespace PELDEBEX.Tests
         });
 
         [Fact]
-        public void J02_NewProjectIsStoredWithANewIdAndTheNextTicketNumber() => App.Run(() =>
+        public void NewProjectIsStoredWithANewIdAndTheNextTicketNumber() => App.Run(() =>
         {
             using (var form = App.Start())
             {
@@ -72,7 +72,7 @@ namespace PELDEBEX.Tests
         });
 
         [Fact]
-        public void J03_LoadFillsEveryTabAndApplyUpdatesTheServer() => App.Run(() =>
+        public void LoadFillsEveryTabAndApplyUpdatesTheServer() => App.Run(() =>
         {
             using (var form = App.Load(App.WebsiteRelaunch))
             {
@@ -94,7 +94,7 @@ namespace PELDEBEX.Tests
         });
 
         [Fact]
-        public void J04_AnEmptyNameIsRefused() => App.Run(() =>
+        public void AnEmptyNameIsRefused() => App.Run(() =>
         {
             using (var form = App.Start())
             using (var boxes = Dialogs.MessageBoxes(DialogResult.OK))
@@ -108,7 +108,7 @@ namespace PELDEBEX.Tests
         });
 
         [Fact]
-        public void J05_ProjectTabChangesMarkTheWindowUnsavedAndSwitchTheCustomFields() => App.Run(() =>
+        public void ProjectTabChangesMarkTheWindowUnsavedAndSwitchTheCustomFields() => App.Run(() =>
         {
             using (var form = App.Start())
             {
@@ -124,7 +124,7 @@ namespace PELDEBEX.Tests
         });
 
         [Fact]
-        public void J06_TicketIdDialogPutsTheBuiltIdIntoTheField() => App.Run(() =>
+        public void TicketIdDialogPutsTheBuiltIdIntoTheField() => App.Run(() =>
         {
             var textEdits = 0;
             using (var form = App.Start())
@@ -144,7 +144,7 @@ namespace PELDEBEX.Tests
         });
 
         [Fact]
-        public void J07_CustomFieldsAreSavedAndShownAgain() => App.Run(() =>
+        public void CustomFieldsAreSavedAndShownAgain() => App.Run(() =>
         {
             using (var form = App.Load(App.WebsiteRelaunch))
             {
@@ -159,7 +159,7 @@ namespace PELDEBEX.Tests
         });
 
         [Fact]
-        public void J08_SharingIsSavedAndTheUnlicensedItemPanelsStayHidden() => App.Run(() =>
+        public void SharingIsSavedAndTheUnlicensedItemPanelsStayHidden() => App.Run(() =>
         {
             using (var form = App.Load(App.WebsiteRelaunch))
             {
@@ -181,7 +181,7 @@ namespace PELDEBEX.Tests
         });
 
         [Fact]
-        public void J09_TheCommentIsSavedAndShownAgain() => App.Run(() =>
+        public void TheCommentIsSavedAndShownAgain() => App.Run(() =>
         {
             using (var form = App.Load(App.WebsiteRelaunch))
             {
@@ -194,7 +194,7 @@ namespace PELDEBEX.Tests
         });
 
         [Fact]
-        public void J10_TopMostIsKeptForTheNextStart() => App.Run(() =>
+        public void TopMostIsKeptForTheNextStart() => App.Run(() =>
         {
             using (var form = App.Start())
             {
@@ -212,7 +212,7 @@ namespace PELDEBEX.Tests
         });
 
         [Fact]
-        public void J11_TheGlobalModuleLoadsTheProjectTypesInOrder() => App.Run(() =>
+        public void TheGlobalModuleLoadsTheProjectTypesInOrder() => App.Run(() =>
         {
             using (App.Start())
             {
@@ -222,7 +222,7 @@ namespace PELDEBEX.Tests
         });
 
         [Fact]
-        public void J12_ASaveReloadsTheOtherWindowsAndARemovedMembershipClosesThem() => App.Run(() =>
+        public void ASaveReloadsTheOtherWindowsAndARemovedMembershipClosesThem() => App.Run(() =>
         {
             using (var first = App.Load(App.WebsiteRelaunch))
             using (var second = App.Open(App.WebsiteRelaunch))
@@ -239,7 +239,7 @@ namespace PELDEBEX.Tests
         });
 
         [Fact]
-        public void J13_SettingTheLanguageReadsTheTextsAgain() => App.Run(() =>
+        public void SettingTheLanguageReadsTheTextsAgain() => App.Run(() =>
         {
             using (var form = App.Start())
             using (var ticket = new CtrlTicketId())
